@@ -100,9 +100,9 @@ public class AnimData : ScriptableObject
                 //符号位(1) + 11位存储小数点前面int + 10位存储小数点后面整数int（总共22位）
                 //塞到一个Int里面
                 long c = 0;
-                // Adds 0.005 before the sign test and truncation; e.g. 1.234 gives 1.239, stored
-                // as 123.
-                float a = (allVerty.x + 0.005f);
+                // Rounds the magnitude: 0.005 away from zero, then truncation; e.g. -1.236 is
+                // stored as sign and 124.
+                float a = (allVerty.x + (allVerty.x < 0 ? -0.005f : 0.005f));
                 if (allVerty.x < 0)
                 {
                     c = 0x200000;
@@ -110,7 +110,7 @@ public class AnimData : ScriptableObject
                 }
                 c |= ((long)(a * 100));
                 long f = 0;
-                float d = (allVerty.y + 0.005f);
+                float d = (allVerty.y + (allVerty.y < 0 ? -0.005f : 0.005f));
                 if (allVerty.y < 0)
                 {
                     f = 0x200000;
@@ -118,7 +118,7 @@ public class AnimData : ScriptableObject
                 }
                 f |= ((long)(d * 100));
                 long h = 0;
-                float e = (allVerty.z + 0.005f);
+                float e = (allVerty.z + (allVerty.z < 0 ? -0.005f : 0.005f));
                 if (allVerty.z < 0)
                 {
                     h = 0x80000L;
@@ -148,7 +148,7 @@ public class AnimData : ScriptableObject
             foreach (Vector3 allVerty in allVerties)
             {
                 int c = 0;
-                float a = (allVerty.x + 0.005f);
+                float a = (allVerty.x + (allVerty.x < 0 ? -0.005f : 0.005f));
                 if (allVerty.x < 0)
                 {
                     c = 0x400;
@@ -156,7 +156,7 @@ public class AnimData : ScriptableObject
                 }
                 c |= ((int)(a * 100));
                 int f = 0;
-                float d = (allVerty.y + 0.005f);
+                float d = (allVerty.y + (allVerty.y < 0 ? -0.005f : 0.005f));
                 if (allVerty.y < 0)
                 {
                     f = 0x400;
@@ -164,7 +164,7 @@ public class AnimData : ScriptableObject
                 }
                 f |= ((int)(d * 100));
                 int h = 0;
-                float e = (allVerty.z + 0.005f);
+                float e = (allVerty.z + (allVerty.z < 0 ? -0.005f : 0.005f));
                 if (allVerty.z < 0)
                 {
                     h = 0x200;

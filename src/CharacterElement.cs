@@ -450,12 +450,13 @@ public class CharacterElement
 
 
     /// <summary>
-    /// Two constructors: this one keeps a renderer and leaves Mesh null, the other keeps a mesh and
-    /// leaves the renderer null.
+    /// Two constructors: this one keeps a renderer and its shared mesh as Mesh, the other keeps a mesh
+    /// and leaves the renderer null.
     /// </summary>
     public CharacterElement( string name ,SkinnedMeshRenderer smr ,string[] bones , string rootBoneName ){
 		this.name = name;
 		this.smr = smr;
+		this.mesh = smr.sharedMesh;
 		this.bones = bones;
         this.rootBoneName = rootBoneName;
 	}
@@ -556,13 +557,13 @@ public class CharacterElementManager
 	}
 
     /// <summary>
-    /// Only the element names are used; each name is also loaded as a material.
+    /// Loads each element and the material at the same index.
     /// </summary>
     public void CacheElements( string[] elements , string[] materials ){
 		for(int i=0;i<elements.Length;++i)
 		{
 			LoadCharacterElement(elements[i]);
-			GetMaterial(elements[i]);
+			GetMaterial(materials[i]);
 		}
 	}
 

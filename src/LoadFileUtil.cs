@@ -18,9 +18,7 @@ public class LoadFileUtil : MonoBehaviour
 	/// </summary>
 	public static string LoadTxtData (string txtFileName) 
 	{	
-		// Set to true on every path, so the file-reading branch is never reached and this method
-		// always returns null.
-		bool isAndroidGetAssetsData = true;
+		bool isAndroidGetAssetsData = false;
 		
 		if(API.isHaveDownloadBundle)
 		{//访问下载资源				
@@ -29,7 +27,7 @@ public class LoadFileUtil : MonoBehaviour
 		
 		if(!isAndroidGetAssetsData)
 		{				
-			// Would read "Builds/Txt/<name>" under Application.dataPath as UTF-8 text, or return
+			// Reads "Builds/Txt/<name>" under Application.dataPath as UTF-8 text, or returns
 			// null if the file is missing.
 			String filePath = Application.dataPath + "/Builds/Txt/" + txtFileName;
 			if(!File.Exists(filePath)) 

@@ -9,6 +9,7 @@ using PokerCommon.Net.HttpImpl;
 using PokerCommon.Net.Defaultimpl;
 using Message;
 using UnityEngine;
+using HttpDispatcher = PokerCommon.Net.MiniGame_HttpDispatcher;
 /// <summary>
 /// Static registry of message centers keyed by string; the lobby, socket ports and added mini-game
 /// centers all live in one dictionary.

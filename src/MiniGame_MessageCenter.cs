@@ -23,6 +23,8 @@ public class MiniGame_MessageCenter : MonoBehaviour
     /// Interval in seconds, compared with whole-second UTC time.
     /// </summary>
     int time_SendKeepAlive = 5;                 //发送心跳的频率 时间
+    // Each center reads its own manager's stuck-account callback (the lobby's MessageCenter overrides this).
+    protected virtual Func<object, byte[], bool> callback_result_LB { get { return MiniGame_MessageCenterManager.callback_result_LB; } }
 
 
 
@@ -150,11 +152,11 @@ public class MiniGame_MessageCenter : MonoBehaviour
                 break;
             }
             //卡帐号调回登入
-            if (MessageCenterManager.callback_result_LB != null)
+            if (callback_result_LB != null)
             {
-                // When the lobby callback returns true, the reply is consumed and the caller's
+                // When the manager's callback returns true, the reply is consumed and the caller's
                 // callback is skipped.
-                if (MessageCenterManager.callback_result_LB.Invoke(task.result, task.dataBytes))
+                if (callback_result_LB.Invoke(task.result, task.dataBytes))
                 {
                     Debug.LogError("MiniGame_MessageCenter  卡账号 resultObj.act:" + task.act);
                     continue;

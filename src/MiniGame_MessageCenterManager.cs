@@ -5,6 +5,7 @@ using PokerCommon.Net;
 using PokerCommon.Net.HttpImpl;
 using Message;
 using UnityEngine;
+using HttpDispatcher = PokerCommon.Net.MiniGame_HttpDispatcher;
 
 /// <summary>
 /// Same layout as MessageCenterManager but with its own dictionary and callback; the key constants
@@ -208,8 +209,7 @@ public class MiniGame_MessageCenterManager
         {
             return -1;
         }
-        // HTTP centers here are MiniGame_HttpDispatcher, so this HttpDispatcher check holds only
-        // if that type derives from HttpDispatcher; otherwise no duplicate filter runs.
+        // HttpDispatcher is MiniGame_HttpDispatcher (alias above), so HTTP centers get the duplicate filter.
         if (!isForceSend && dic_MessageCenter[msgCenterKey].dispatcher_SendMsg is HttpDispatcher)
         {
             HttpDispatcher hd = (HttpDispatcher)dic_MessageCenter[msgCenterKey].dispatcher_SendMsg;

@@ -1,0 +1,7 @@
+/// <summary>
+/// Whether downloaded bundles are present.
+/// </summary>
+public static class API
+{
+    public static bool isHaveDownloadBundle = false;
+}
