@@ -122,7 +122,7 @@ namespace UnityEngine
         public Material sharedMaterial
         {
             get { return slots.Length == 0 ? null : slots[0]; }
-            set { if (slots.Length == 0) slots = new Material[1]; else slots = (Material[])slots.Clone(); slots[0] = value; }
+            set { if (slots.Length == 0) slots = new Material[1]; slots[0] = value; }
         }
 
         public void GetPropertyBlock(MaterialPropertyBlock dest) { dest.values = new Dictionary<string, object>(block); }
@@ -153,11 +153,8 @@ namespace UnityEngine
         static readonly Dictionary<string, Shader> found = new Dictionary<string, Shader>();
         public static Shader Find(string name)
         {
-            lock (found)
-            {
-                if (!found.TryGetValue(name, out var s) || s == null) found[name] = s = new Shader { name = name };
-                return s;
-            }
+            if (!found.TryGetValue(name, out var s)) found[name] = s = new Shader { name = name };
+            return s;
         }
     }
 
