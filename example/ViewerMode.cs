@@ -12,7 +12,7 @@ public static class ViewerMode
 	public static int Run(string[] buttonNames)
 	{
 		AddVertexRole("m_001", 0.5f, "idle", "run", "attack");
-		AddAnimatorRole("hero", "idle", "run", "attack1");
+		AddAnimatorRole("hero", new[] { "stand", "run", "attack" }, "idle", "run", "attack1");
 		AddVertexRole("m_023", 6f, "run", "dead");
 
 		new GameObject("role");
@@ -90,15 +90,15 @@ public static class ViewerMode
 		Assets.Add("AnimData/" + name + "_anim", anim);
 	}
 
-	// A role played by an Animator on root/name, whose controller lists the clips.
-	static void AddAnimatorRole(string name, params string[] clips)
+	// A role played by an Animator on root/name, whose controller lists the clips under its states.
+	static void AddAnimatorRole(string name, string[] states, params string[] clips)
 	{
 		GameObject prefab = new GameObject(name);
 		GameObject body = Child(prefab, name);
 		AnimationClip[] list = new AnimationClip[clips.Length];
 		for (int i = 0; i < clips.Length; i++)
 			list[i] = new AnimationClip { name = clips[i] };
-		body.AddComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController(list);
+		body.AddComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController(states, list);
 		Child(body, name).AddComponent<SkinnedMeshRenderer>();
 		Assets.Add("prefab/" + name, prefab);
 	}

@@ -6,24 +6,10 @@ using System.Collections.Generic;
 /// </summary>
 public static class Messenger
 {
-	static readonly Dictionary<string, Action> listeners = new Dictionary<string, Action>();
-
-	public static void AddListener(string eventType, Action handler)
-	{
-		listeners.TryGetValue(eventType, out Action old);
-		listeners[eventType] = old + handler;
-	}
-
-	public static void Broadcast(string eventType)
-	{
-		if (listeners.TryGetValue(eventType, out Action handler) && handler != null)
-		{
-			handler();
-		}
-	}
+	public static readonly Dictionary<string, Delegate> eventTable = new Dictionary<string, Delegate>();
 
 	public static void Cleanup()
 	{
-		listeners.Clear();
+		eventTable.Clear();
 	}
 }

@@ -358,28 +358,24 @@ public class MiscTests
     public void MessengerHelper_SurvivesSceneLoad_CleansMessengerOnDisableAndQuit()
     {
         UnityEngine.StandIn.Player.Reset();
-        int heard = 0;
         MessengerHelper helper = new GameObject("helper").AddComponent<MessengerHelper>();
         GameObject other = new GameObject("other");
-        Messenger.AddListener("m", () => heard++);
+        Messenger.eventTable["m"] = (Action)(() => { });
         AsyncOperation load = SceneManager.LoadSceneAsync("next");
         UnityEngine.StandIn.Player.Step(0.1f);
         Assert.True(load.isDone);
         Assert.True(other == null);
         Assert.True(helper != null);
-        Messenger.Broadcast("m");
-        Assert.Equal(1, heard);
+        Assert.Single(Messenger.eventTable);
 
         helper.enabled = false;
-        Messenger.Broadcast("m");
-        Assert.Equal(1, heard);
+        Assert.Empty(Messenger.eventTable);
 
         helper.enabled = true;
-        Messenger.AddListener("m", () => heard++);
+        Messenger.eventTable["m"] = (Action)(() => { });
         UnityEngine.StandIn.Player.Quit();
         Assert.True(helper == null);
-        Messenger.Broadcast("m");
-        Assert.Equal(1, heard);
+        Assert.Empty(Messenger.eventTable);
     }
 
     // ---- J15 lobby pick ----

@@ -109,8 +109,8 @@ public class ViewerTests
 		Assets.Add("AnimData/fish_anim", Packed(2, 3, 0));
 		GameObject hero = new GameObject("hero");
 		GameObject heroBody = Child(hero, "hero");
-		heroBody.AddComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController(
-			new AnimationClip { name = "idle" }, new AnimationClip { name = "run" }, new AnimationClip { name = "attack1" });
+		heroBody.AddComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController(new[] { "stand", "run", "attack" },
+			new[] { new AnimationClip { name = "idle" }, new AnimationClip { name = "run" }, new AnimationClip { name = "attack1" } });
 		Child(heroBody, "hero").AddComponent<SkinnedMeshRenderer>();
 		Assets.Add("prefab/hero", hero);
 
@@ -148,6 +148,7 @@ public class ViewerTests
 		Animator animator = root._Role.GetComponentInChildren<Animator>();
 		Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("run") && animator.GetBool("isMove"));
 		Assert.Equal(hero2 + "attack1 (3/3)", click("btnNextAct"));
+		Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("attack") && !animator.GetBool("isMove"));
 		Assert.Equal(hero2 + "attack1 (3/3)", click("btnNextAct"));
 		Assert.Equal(hero2 + "attack1 (3/3)", click("btnReplayAct"));
 		Assert.Equal(hero2 + "attack1 (3/3)", click("btnNextFish"));

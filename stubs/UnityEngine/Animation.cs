@@ -16,8 +16,12 @@ namespace UnityEngine
     public class RuntimeAnimatorController : Object
     {
         readonly AnimationClip[] clips;
-        public RuntimeAnimatorController(params AnimationClip[] clips) { this.clips = clips ?? new AnimationClip[0]; }
+        readonly string[] stateNames;
+        public RuntimeAnimatorController(params AnimationClip[] clips) : this(null, clips) { }
+        // Stand-in only: the host names each clip's state (null: each state is named after its clip).
+        public RuntimeAnimatorController(string[] stateNames, AnimationClip[] clips) { this.clips = clips ?? new AnimationClip[0]; this.stateNames = stateNames; }
         public AnimationClip[] animationClips { get { return (AnimationClip[])clips.Clone(); } }
+        internal string StateName(int i) { return stateNames != null ? stateNames[i] : clips[i] != null ? clips[i].name : null; }
     }
 
     public struct AnimatorStateInfo
@@ -28,31 +32,33 @@ namespace UnityEngine
         public float normalizedTime { get; }
     }
 
-    // One layer; its states are the controller's clips, by clip name.
+    // One layer; its states are the controller's clips, by state name.
     public class Animator : Behaviour
     {
         RuntimeAnimatorController controller;
         AnimationClip state;
+        string stateName;
         float stateTime, stamp, spd = 1f;
         Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
-        public RuntimeAnimatorController runtimeAnimatorController { get { return controller; } set { controller = value; state = null; } }
+        public RuntimeAnimatorController runtimeAnimatorController { get { return controller; } set { controller = value; state = null; stateName = null; } }
         public float speed { get { return spd; } set { Sync(); spd = value; } }
 
         public static int StringToHash(string name) { int h = 17; foreach (char c in name) h = h * 31 + c; return h; }
 
-        AnimationClip Find(string stateName)
+        AnimationClip Find(string name)
         {
             if (controller != null)
-                foreach (var c in controller.animationClips)
-                    if (c != null && c.name == stateName) return c;
+                for (int i = 0; i < controller.animationClips.Length; i++)
+                    if (controller.StateName(i) == name) return controller.animationClips[i];
             return null;
         }
 
         public bool HasState(int layerIndex, int stateID)
         {
             if (controller != null)
-                foreach (var c in controller.animationClips) if (c != null && StringToHash(c.name) == stateID) return true;
+                for (int i = 0; i < controller.animationClips.Length; i++)
+                    if (controller.StateName(i) != null && StringToHash(controller.StateName(i)) == stateID) return true;
             return false;
         }
 
@@ -70,8 +76,9 @@ namespace UnityEngine
             var c = Find(stateName);
             if (c == null) { Debug.LogWarning("Animator.GotoState: State could not be found: " + stateName); return; }
             Sync();
-            if (float.IsNegativeInfinity(normalizedTime)) { if (c == state) return; normalizedTime = 0; }
+            if (float.IsNegativeInfinity(normalizedTime)) { if (stateName == this.stateName) return; normalizedTime = 0; }
             state = c;
+            this.stateName = stateName;
             stateTime = normalizedTime * c.length;
         }
 
@@ -79,7 +86,7 @@ namespace UnityEngine
         {
             if (state == null) return new AnimatorStateInfo(null, 0);
             Sync();
-            return new AnimatorStateInfo(state.name, state.length > 0 ? stateTime / state.length : 1f);
+            return new AnimatorStateInfo(stateName, state.length > 0 ? stateTime / state.length : 1f);
         }
 
         public void SetBool(string name, bool value) { bools = new Dictionary<string, bool>(bools) { [name] = value }; }
