@@ -33,7 +33,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) => Player.StartCoroutine(this, routine);
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
         public void StopAllCoroutines() => Player.StopCoroutines(this);
         public void Invoke(string methodName, float time) => Player.AddInvoke(this, methodName, time);
         public void CancelInvoke(string methodName) => Player.CancelInvoke(this, methodName);

@@ -14,7 +14,6 @@ namespace UnityEngine
         public static float unscaledTime { get; internal set; }
         public static float timeScale { get; set; } = 1;
         public static int frameCount { get; internal set; }
-        public static float realtimeSinceStartup => (float)Player.clock.Elapsed.TotalSeconds;
     }
 
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }
@@ -42,8 +41,8 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width => InputState.screenW;
-        public static int height => InputState.screenH;
+        public static int width => 1280;
+        public static int height => 720;
     }
 
     public static class Debug
@@ -104,7 +103,6 @@ namespace UnityEngine
     {
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
-        public bool allowSceneActivation { get; set; } = true;
     }
 
     // A running coroutine: a stack of nested iterators and the condition the top one waits on.

@@ -12,7 +12,6 @@ namespace UnityEngine.StandIn
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<AsyncOperation> pendingLoads = new List<AsyncOperation>();
-        internal static readonly Stopwatch clock = Stopwatch.StartNew();
         internal static bool quitRequested;
         static readonly List<Object> pendingDestroy = new List<Object>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -21,8 +20,6 @@ namespace UnityEngine.StandIn
 
         public static string DataPath { get; set; } = System.IO.Path.Combine(AppContext.BaseDirectory, "Data");
         public static bool HasQuit { get; private set; }
-        // Stand-in only: the live scene GameObjects (Resources assets excluded), in creation order.
-        public static IEnumerable<GameObject> AllObjects => SceneObjects();
 
         internal static void Register(GameObject go) => objects.Add(go);
         internal static List<GameObject> SceneObjects() => objects.FindAll(g => !g.isAsset && !g.destroyed);
@@ -365,20 +362,16 @@ namespace UnityEngine.StandIn
     {
         internal static readonly HashSet<int> buttons = new HashSet<int>();
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-        internal static int screenW = 1280, screenH = 720;
 
         public static Vector3 mousePosition { get; set; }
         public static void SetMouseButton(int button, bool down) { if (down) buttons.Add(button); else buttons.Remove(button); }
         public static void SetAxis(string name, float value) => axes[name] = value;
-        public static void SetScreen(int w, int h) { screenW = w; screenH = h; }
 
         internal static void Reset()
         {
             buttons.Clear();
             axes.Clear();
             mousePosition = Vector3.zero;
-            screenW = 1280;
-            screenH = 720;
         }
     }
 }

@@ -82,8 +82,6 @@ namespace UnityEngine
             Vector3 v = Quaternion.Inverse(lr) * ((par is null ? p : par.InverseTransformPoint(p)) - lp);
             return new Vector3(Div(v.x, ls.x), Div(v.y, ls.y), Div(v.z, ls.z));
         }
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 
         public void LookAt(Transform target) => LookAt(target.position);
         public void LookAt(Vector3 worldPosition)
