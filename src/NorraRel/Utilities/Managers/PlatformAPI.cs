@@ -1,8 +1,6 @@
 using System.Net;
 using System.Net.Sockets;
 
-[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Game.Tests")]
-
 namespace NorraRel.Utilities.Managers
 {
     /// <summary>
