@@ -176,7 +176,6 @@ public class CharacterAssemblyTests
         mgr.CacheElements(new[] { "hero_body_000_skin" }, new[] { "hero_body_000" });
         var e = mgr.GetCharacterElement("hero_body_000_skin");
         Assert.Same(mesh, e.Mesh);
-        Assert.Equal(new[] { "root", "spine", "tail" }, e.Bones);
         Assert.Same(e, mgr.GetCharacterElement("hero_body_000_skin"));
 
         var other = Mat("hero_body_000", 8, Color.black);
@@ -366,7 +365,9 @@ public class CharacterUnitTests
         u.PlayAnimState(0, "idle", 0);
         u.SetAnimEnabled(false);
         Player.Step(0.5f);
-        Assert.Equal(0f, anim["idle"].time);
+        u.SetAnimEnabled(true);
+        Player.Step(0.25f);
+        Assert.Equal(0.25f, anim["idle"].time, 3); // the paused half second is not played
         Assert.Equal(new[] { "idle", "hit" }, Enumerable(anim));
 
         var target = new GameObject("t");

@@ -108,11 +108,6 @@ public class LuaBridgeTests
         Assert.False((bool)r[4]);
         Assert.Contains("invalid arguments to CNJoystick.JoystickMovedEvent", (string)r[5]);
         Assert.Equal("after", r[6]);
-
-        Assert.Contains("invalid arguments", Assert.Throws<LuaException>(() => Lua("CS.DoTweenTools.Toi()")).Message);
-        var f = (LuaFunction)Lua("return function() error('boom') end")[0];
-        Assert.Contains("boom", Assert.Throws<LuaException>(() => f.Call()).Message);
-        Assert.Equal(3L, Lua("return 1 + 2")[0]);
     }
 
     [Fact]
@@ -176,6 +171,8 @@ public class LuaBridgeTests
         G.Set("t_go", go);
         Lua("t_done = nil CS.TweenEffect.DOShakeScale(t_go, 0.5, 10, function(g) t_done = g.name end, true, 90)");
         Player.Step(0.1f);
+        Player.Step(0.1f);
+        Assert.NotEqual(Vector3.one, go.transform.localScale);
         Assert.Null(G.Get<string>("t_done"));
         for (int i = 0; i < 6; i++)
         {

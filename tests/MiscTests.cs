@@ -292,15 +292,14 @@ public class MiscTests
         using var server = new PicServer();
         string dir = TempDir();
         var got = new List<(string url, byte[] data, double at)>();
-        var clock = Stopwatch.StartNew();
         UITexture next = NewTex("next");
-        DownloadPicture.DownloadPic(server.Url("/hang"), Path.Combine(dir, "h.png"), false, NewTex("hang"), (u, d) => got.Add((u, d, clock.Elapsed.TotalSeconds)));
-        DownloadPicture.DownloadPic(server.Url("/p.png"), Path.Combine(dir, "p.png"), false, next, (u, d) => got.Add((u, d, clock.Elapsed.TotalSeconds)));
+        DownloadPicture.DownloadPic(server.Url("/hang"), Path.Combine(dir, "h.png"), false, NewTex("hang"), (u, d) => got.Add((u, d, Time.time)));
+        DownloadPicture.DownloadPic(server.Url("/p.png"), Path.Combine(dir, "p.png"), false, next, (u, d) => got.Add((u, d, Time.time)));
         Assert.True(UnityEngine.StandIn.Player.RunUntil(() => got.Count == 2, 12));
 
         Assert.Equal(server.Url("/hang"), got[0].url);
         Assert.Null(got[0].data);
-        Assert.InRange(got[0].at, 4.8, 7);
+        Assert.InRange(got[0].at, 5, 5.6); // game time, as Invoke counts it
         Assert.Equal(Png, got[1].data);
         AssertSize(next, 3, 2);
     }

@@ -100,6 +100,7 @@ public class NetLobbyTests : IDisposable
         MessageCenterManager.SetProxyServerInfo(key, new[] { "127.0.0.1" }, new[] { proxy.Port }, 0);
         Player.RunFor(0.2f);
         Assert.False(MessageCenterManager.GetMessageCenter(key).dispatcher_SendMsg.IsConnect());
+        Assert.DoesNotContain(p.status, s => s.type == "socketLinkSuccess");
 
         MessageCenterManager.SetProxyServerInfo(key, new[] { "127.0.0.1" }, new[] { proxy.Port }, 1);
         Assert.True(NetProbe.Run(() => p.status.Any(s => s.type == "socketLinkSuccess" && ((string)s.content).Contains("JudgeProxyReceive"))));

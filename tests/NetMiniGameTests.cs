@@ -121,7 +121,7 @@ public class NetMiniGameTests : IDisposable
         int mainTries = 0;
         Task.Run(async () =>
         {
-            try { while (true) { (await dead.AcceptTcpClientAsync()).Close(); Interlocked.Increment(ref mainTries); } }
+            try { while (true) { var c = await dead.AcceptTcpClientAsync(); Interlocked.Increment(ref mainTries); c.Close(); } }
             catch (Exception) { }
         });
         using var backup = new HttpEchoServer(0);
@@ -218,7 +218,8 @@ public class NetMiniGameTests : IDisposable
         var p = new NetProbe(Key);
         MiniGame_MessageCenterManager.CreateMsgCenter_Socket(Key, "127.0.0.1", server.Port, "", 0, false);
         MiniGame_MessageCenterManager.SetSocketKeepAliveMsg(Key, 0x60, 1);
-        Assert.True(NetProbe.Run(() => p.msgs.Count >= 2, 4));
+        Player.RunFor(2.5f); // one a second, on whole clock seconds
+        Assert.InRange(p.msgs.Count, 2, 4);
         Assert.All(p.msgs, m => { Assert.Equal(0x60, m.type); Assert.Equal(new byte[4], m.data); });
     }
 

@@ -55,6 +55,7 @@ public class ViewerTests
 	{
 		Player.Reset();
 		AnimData d = Packed(2, 3, far);
+		Assert.Equal(2 * 3 * 4 * (far == 0 ? 1 : 2), d.allComVerties.Length); // an int, or a long in two ints, a vertex
 		Assert.Empty(d.verties);
 		d.Decompression();
 		List<List<Vector3[]>> want = Actions(2, 3, far);

@@ -68,6 +68,8 @@ namespace UnityEngine
             stamp = Time.time;
         }
 
+        internal override void BeforeEnabledChange() { Sync(); }
+
         public void Play(string stateName) { Play(stateName, -1, float.NegativeInfinity); }
 
         // normalizedTime -Infinity keeps a state that is already current running, otherwise starts it from 0.
@@ -166,5 +168,7 @@ namespace UnityEngine
         }
 
         public IEnumerator GetEnumerator() { return new List<AnimationState>(States.Values).GetEnumerator(); }
+
+        internal override void BeforeEnabledChange() { foreach (var s in states.Values) s.Sync(); }
     }
 }

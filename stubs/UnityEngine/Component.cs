@@ -14,7 +14,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => go.GetComponent<T>();
         public Component GetComponent(Type type) => go.GetComponent(type);
-        public T[] GetComponents<T>() => go.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
     }
@@ -25,8 +24,10 @@ namespace UnityEngine
         public bool enabled
         {
             get => isEnabled;
-            set { if (isEnabled == value) return; isEnabled = value; Player.Refresh(this); }
+            set { if (isEnabled == value) return; BeforeEnabledChange(); isEnabled = value; Player.Refresh(this); }
         }
+        // Lets a component bring its clock up to date before enabling or disabling it.
+        internal virtual void BeforeEnabledChange() { }
         public bool isActiveAndEnabled => isEnabled && go != null && go.activeInHierarchy;
     }
 

@@ -21,7 +21,6 @@ namespace UnityEngine
         }
 
         public Transform transform => tr;
-        public GameObject gameObject => this;
         public int layer { get; set; }
         public bool activeSelf => activeSelfFlag;
         public bool activeInHierarchy => !destroyed && activeSelfFlag && (tr.parent is null || tr.parent.go.activeInHierarchy);

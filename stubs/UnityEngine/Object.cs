@@ -56,7 +56,6 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject => (T)Activator.CreateInstance(typeof(T), true);
     }
 
     [AttributeUsage(AttributeTargets.Field)]

@@ -70,7 +70,7 @@ namespace UnityEngine
                 exit = Math.Min(exit, Math.Max(t1, t2));
                 if (enter > exit) return -1f;
             }
-            return enter;
+            return enter > 0f ? enter : -1f; // a ray that starts inside a collider does not hit it
         }
     }
 

@@ -180,8 +180,6 @@ namespace UnityEngine
         public void SetTexture(string name, Texture value) { props[name] = value; }
         public int GetInt(string name) { return Get(name, 0); }
         public void SetInt(string name, int value) { props[name] = value; }
-        public float GetFloat(string name) { return Get(name, 0f); }
-        public void SetFloat(string name, float value) { props[name] = value; }
         public Color GetColor(string name) { return Get(name, new Color(1, 1, 1, 1)); }
         public void SetColor(string name, Color value) { props[name] = value; }
     }

@@ -26,8 +26,6 @@ namespace UnityEngine
         public static int targetFrameRate { get; set; } = -1;
         public static string dataPath => Player.DataPath;
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
-        public static bool isPlaying => true;
-        public static void Quit() => Player.quitRequested = true;
         internal static void ClearLogHandlers() => logMessageReceived = null;
         internal static void Raise(string text, LogType type) => logMessageReceived?.Invoke(text, "", type);
     }
@@ -89,14 +87,6 @@ namespace UnityEngine
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
-    }
-
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public virtual void Reset() { }
     }
 
     public class AsyncOperation : YieldInstruction

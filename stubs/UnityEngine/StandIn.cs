@@ -12,7 +12,6 @@ namespace UnityEngine.StandIn
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<AsyncOperation> pendingLoads = new List<AsyncOperation>();
-        internal static bool quitRequested;
         static readonly List<Object> pendingDestroy = new List<Object>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<(MonoBehaviour owner, string method, float due)> invokes = new List<(MonoBehaviour, string, float)>();
@@ -60,7 +59,6 @@ namespace UnityEngine.StandIn
                 pendingDestroy.Clear();
                 foreach (var o in now) DestroyNow(o);
             }
-            if (quitRequested) Quit();
         }
 
         static bool Live(MonoBehaviour b) => !b.destroyed && b.isActiveAndEnabled;
@@ -94,7 +92,6 @@ namespace UnityEngine.StandIn
 
         public static void Quit()
         {
-            quitRequested = false;
             foreach (var g in SceneObjects())
                 foreach (var c in g.components.ToArray())
                     if (c is MonoBehaviour b && b.awoken && !b.destroyed) Send(b, "OnApplicationQuit");
@@ -117,7 +114,7 @@ namespace UnityEngine.StandIn
             Time.frameCount = 0;
             Application.targetFrameRate = -1;
             Application.ClearLogHandlers();
-            HasQuit = quitRequested = false;
+            HasQuit = false;
         }
 
         // ---- messages ----

@@ -26,11 +26,8 @@ namespace UnityEngine
             get => par is null ? lr : par.rotation * lr;
             set => lr = par is null ? value : Quaternion.Inverse(par.rotation) * value;
         }
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 lossyScale => par is null ? ls : Vector3.Scale(par.lossyScale, ls);
         public Vector3 forward => rotation * Vector3.forward;
-        public Vector3 right => rotation * Vector3.right;
-        public Vector3 up => rotation * Vector3.up;
 
         public Transform parent { get => par; set => SetParent(value, true); }
         public Transform root => par is null ? this : par.root;

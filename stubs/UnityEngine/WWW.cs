@@ -23,7 +23,6 @@ namespace UnityEngine
         // Null on success; "<code> <reason>" for an HTTP error status, or the failure's message.
         public string error { get; private set; }
         public byte[] bytes { get; private set; } = new byte[0];
-        public string text => Encoding.UTF8.GetString(bytes);
         // Header names in upper case, as Unity gives them.
         public Dictionary<string, string> responseHeaders { get; private set; } = new Dictionary<string, string>();
 

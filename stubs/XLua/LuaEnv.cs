@@ -9,7 +9,7 @@ using KRegistry = KeraLua.LuaRegistry;
 
 namespace XLua
 {
-    public class LuaEnv : IDisposable
+    public class LuaEnv
     {
         internal KLua state;
         internal ObjectTranslator translator;
@@ -78,16 +78,6 @@ namespace XLua
             return results;
         }
 
-        public void Dispose()
-        {
-            if (state != null)
-            {
-                IntPtr handle = state.Handle;
-                state.Close();
-                ObjectTranslatorPool.Instance.Remove(handle);
-                state = null;
-            }
-        }
     }
 
     public abstract class LuaBase : IDisposable

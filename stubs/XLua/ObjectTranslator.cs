@@ -18,7 +18,6 @@ namespace XLua
         readonly Dictionary<IntPtr, ObjectTranslator> translators = new Dictionary<IntPtr, ObjectTranslator>();
 
         internal void Add(IntPtr L, ObjectTranslator translator) { translators[L] = translator; }
-        internal void Remove(IntPtr L) { translators.Remove(L); }
 
         // L may be a coroutine thread: it then maps to its main state.
         public ObjectTranslator Find(IntPtr L)
