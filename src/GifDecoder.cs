@@ -19,6 +19,7 @@ public class GifDecoder
 				tex.SetPixel(x, image.Height - 1 - y, new Color(image.Data[i] / 255f, image.Data[i + 1] / 255f, image.Data[i + 2] / 255f, image.Data[i + 3] / 255f));
 			}
 		}
+		tex.Apply();
 		return tex;
 	}
 }

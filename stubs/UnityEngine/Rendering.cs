@@ -234,6 +234,8 @@ namespace UnityEngine
             px[i] = B(c.r); px[i + 1] = B(c.g); px[i + 2] = B(c.b); px[i + 3] = B(c.a);
         }
         static byte B(float f) { return (byte)Math.Round(Math.Clamp(f, 0f, 1f) * 255f); }
+        // Nothing to upload: no GPU here, the pixels are already in place.
+        public void Apply() { }
 
         // Decodes PNG/JPEG; the texture takes the image's size (PNG: RGBA32, JPEG: RGB24).
         public bool LoadImage(byte[] data)
