@@ -144,7 +144,7 @@ public class CNJoystick : MonoBehaviour
     }
 
     // Calls tbl[key](tbl, arg) when the table holds such a function.
-    static void CallLua(LuaTable tbl, string key, object arg)
+    internal static void CallLua(LuaTable tbl, string key, object arg)
     {
         LuaFunction f = tbl == null || key == null ? null : tbl.Get<LuaFunction>(key);
         if (f != null)

@@ -56,7 +56,7 @@ public class TouchAttack : MonoBehaviour
             {
                 TouchMoveEvent(dir);
             }
-            CallLua(moveName, dir);
+            CNJoystick.CallLua(luaTable, moveName, dir);
         }
         else if (!down)
         {
@@ -75,17 +75,7 @@ public class TouchAttack : MonoBehaviour
         {
             TouchAttackEvent(hit.point);
         }
-        CallLua(downName, hit.point);
-    }
-
-    void CallLua(string name, Vector3 v)
-    {
-        LuaFunction f = luaTable == null || name == null ? null : luaTable.Get<LuaFunction>(name);
-        if (f != null)
-        {
-            f.Call(luaTable, v);
-            f.Dispose();
-        }
+        CNJoystick.CallLua(luaTable, downName, hit.point);
     }
 
     public void RegisterHandlerLua(LuaTable curLuaTable, string MouseDown, string MouseMove)

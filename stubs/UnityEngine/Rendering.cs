@@ -34,8 +34,7 @@ namespace UnityEngine
                 for (int i = 0; i + 2 < s.Length; i += 3)
                 {
                     Vector3 a = verts[s[i]], b = verts[s[i + 1]], c = verts[s[i + 2]];
-                    Vector3 e1 = b - a, e2 = c - a;
-                    var f = new Vector3(e1.y * e2.z - e1.z * e2.y, e1.z * e2.x - e1.x * e2.z, e1.x * e2.y - e1.y * e2.x);
+                    var f = Vector3.Cross(b - a, c - a);
                     n[s[i]] += f; n[s[i + 1]] += f; n[s[i + 2]] += f;
                 }
             for (int i = 0; i < n.Length; i++) n[i] = n[i].normalized;
@@ -43,7 +42,7 @@ namespace UnityEngine
         }
 
         // Copies each instance's data at call time: all its vertices, the triangles of its subMeshIndex.
-        public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes = true, bool useMatrices = true)
+        public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes, bool useMatrices)
         {
             var v = new List<Vector3>(); var nn = new List<Vector3>(); var u = new List<Vector2>();
             var s = new List<int[]>(); var merged = new List<int>();

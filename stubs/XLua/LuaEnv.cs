@@ -34,9 +34,7 @@ namespace XLua
             int top = Begin();
             if (state.LoadBuffer(System.Text.Encoding.UTF8.GetBytes(chunk), chunkName) != KeraLua.LuaStatus.OK)
             {
-                string msg = ObjectTranslator.ToStr(state, -1);
-                state.SetTop(top);
-                throw new LuaException(msg);
+                throw Error(top);
             }
             if (env != null)
             {
@@ -52,10 +50,6 @@ namespace XLua
         // Pushes the message handler; the caller then pushes the function and its arguments.
         internal int Begin()
         {
-            if (state == null)
-            {
-                throw new InvalidOperationException("LuaEnv disposed");
-            }
             int top = state.GetTop();
             state.RawGetInteger(KRegistry.Index, translator.tracebackRef);
             return top;
@@ -65,9 +59,7 @@ namespace XLua
         {
             if (state.PCall(nargs, -1, top + 1) != KeraLua.LuaStatus.OK)
             {
-                string msg = ObjectTranslator.ToStr(state, -1);
-                state.SetTop(top);
-                throw new LuaException(msg);
+                throw Error(top);
             }
             object[] results = new object[state.GetTop() - top - 1];
             for (int i = 0; i < results.Length; i++)
@@ -78,6 +70,13 @@ namespace XLua
             return results;
         }
 
+        // Takes the error message off the stack, which goes back to top.
+        internal LuaException Error(int top)
+        {
+            string msg = ObjectTranslator.ToStr(state, -1);
+            state.SetTop(top);
+            return new LuaException(msg);
+        }
     }
 
     public abstract class LuaBase : IDisposable
@@ -93,7 +92,7 @@ namespace XLua
 
         public void Dispose()
         {
-            if (luaEnv != null && luaEnv.state != null)
+            if (luaEnv != null)
             {
                 luaEnv.state.Unref(KRegistry.Index, reference);
             }
@@ -161,9 +160,7 @@ namespace XLua
             luaEnv.translator.Push(luaEnv.L, key);
             if (l.PCall(2, 1, top + 1) != KeraLua.LuaStatus.OK)
             {
-                string msg = ObjectTranslator.ToStr(l, -1);
-                l.SetTop(top);
-                throw new LuaException(msg);
+                throw luaEnv.Error(top);
             }
             T v;
             luaEnv.translator.Get(luaEnv.L, -1, out v);
