@@ -37,16 +37,14 @@ namespace UnityEngine
         internal override float Intersect(Ray ray)
         {
             // World axis-aligned bounds of the box's eight corners.
-            Vector3 s = transform.lossyScale;
             float[] min = { float.MaxValue, float.MaxValue, float.MaxValue };
             float[] max = { float.MinValue, float.MinValue, float.MinValue };
             for (int i = 0; i < 8; i++)
             {
-                var local = new Vector3(
-                    (center.x + size.x * ((i & 1) == 0 ? -0.5f : 0.5f)) * s.x,
-                    (center.y + size.y * ((i & 2) == 0 ? -0.5f : 0.5f)) * s.y,
-                    (center.z + size.z * ((i & 4) == 0 ? -0.5f : 0.5f)) * s.z);
-                Vector3 w = transform.position + transform.rotation * local;
+                Vector3 w = transform.TransformPoint(new Vector3(
+                    center.x + size.x * ((i & 1) == 0 ? -0.5f : 0.5f),
+                    center.y + size.y * ((i & 2) == 0 ? -0.5f : 0.5f),
+                    center.z + size.z * ((i & 4) == 0 ? -0.5f : 0.5f)));
                 float[] c = { w.x, w.y, w.z };
                 for (int a = 0; a < 3; a++)
                 {
