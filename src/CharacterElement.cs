@@ -330,7 +330,6 @@ public class CharacterBuilder{
         // submesh matching its material in combineMaterials.
         smr.sharedMesh.CombineMeshes(combineInstances.ToArray(),combine,false);
         smr.bones = bones.ToArray();
-        smr.materials = combineMaterials.ToArray();
 		if(combine)
 		{
 			smr.material = combinedMat;

@@ -148,6 +148,7 @@ public class CharacterAssemblyTests
         var mesh = smr.sharedMesh;
         Assert.Equal(1, mesh.subMeshCount);
         Assert.Equal(30, mesh.GetTriangles(0).Length);
+        Assert.Single(smr.sharedMaterials);
         var atlas = (Texture2D)smr.material.mainTexture;
         Assert.Equal(64, atlas.width);
         Vector2[] uv = mesh.uv;
