@@ -79,6 +79,23 @@ public class LuaBridgeTests
     }
 
     [Fact]
+    public void NonFunctionCCallLuaDoesNothingAndLeavesTheStackAsItWas()
+    {
+        var l = KeraLua.Lua.FromIntPtr(LuaManager.luaEnv.L);
+        int top = l.GetTop();
+        Lua("CCallLua = 42");
+        try
+        {
+            Call_CLua.CCallLua(1, false, null);
+            Assert.Equal(top, l.GetTop());
+        }
+        finally
+        {
+            Lua("CCallLua = nil");
+        }
+    }
+
+    [Fact]
     public void FuncSetterGivesDelegateReturningLuaResult()
     {
         UnityEngine.StandIn.Player.Reset();

@@ -162,10 +162,16 @@ namespace XLua
             {
                 throw luaEnv.Error(top);
             }
-            T v;
-            luaEnv.translator.Get(luaEnv.L, -1, out v);
-            l.SetTop(top);
-            return v;
+            try
+            {
+                T v;
+                luaEnv.translator.Get(luaEnv.L, -1, out v);
+                return v;
+            }
+            finally
+            {
+                l.SetTop(top);
+            }
         }
 
         public void Set<TKey, TValue>(TKey key, TValue value)

@@ -397,6 +397,11 @@ return H";
             KLua l = KLua.FromIntPtr(L);
             index = l.AbsIndex(index);
             KType lt = l.Type(index);
+            // A value that is not a function, asked for as one, reads as nil does.
+            if (type == typeof(LuaFunction) && lt != KType.Function)
+            {
+                return null;
+            }
             switch (lt)
             {
                 case KType.None:
