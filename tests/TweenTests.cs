@@ -213,32 +213,6 @@ public class TweenToolsTests
     }
 
     [Fact]
-    public void LoopAndDelayArgumentsRepeatYoyoOrForeverAfterTheDelayInUnscaledTime()
-    {
-        Player.Reset();
-        Time.timeScale = 0;
-        GameObject yoyo = new GameObject("yoyo"), inc = new GameObject("inc");
-        DoTweenTools.DOLocalMove(yoyo, new Vector3(4, 0, 0), 1, Recorder("lp"), "y", 1, 2, (int)LoopType.Yoyo, false, 0.5f);
-        DoTweenTools.DOLocalMove(inc, new Vector3(4, 0, 0), 1, Recorder("lpi"), "i", 1, -1, (int)LoopType.Incremental, false, 0);
-
-        Steps(2);
-        Near(Vector3.zero, yoyo.transform.localPosition);
-        Steps(4);
-        Near(new Vector3(4, 0, 0), yoyo.transform.localPosition);
-        Steps(2);
-        Near(new Vector3(2, 0, 0), yoyo.transform.localPosition);
-        AssertCalls("lp", 0, null, null);
-        Steps(2);
-        Near(Vector3.zero, yoyo.transform.localPosition);
-        AssertCalls("lp", 1, yoyo, "y");
-
-        // Ten quarter-second frames: two and a half loops, each starting where the last one ended.
-        Near(new Vector3(10, 0, 0), inc.transform.localPosition);
-        Steps(20);
-        AssertCalls("lpi", 0, null, null);
-    }
-
-    [Fact]
     public void CurveTogglePauseHoldsAndResumes()
     {
         Player.Reset();

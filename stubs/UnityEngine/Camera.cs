@@ -5,12 +5,12 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public float fieldOfView { get; set; } = 60f;
+        const float FieldOfView = 60f;
 
         // Screen pixels (origin bottom left) to a ray from the camera through that point.
         public Ray ScreenPointToRay(Vector3 pos)
         {
-            float h = MathF.Tan(fieldOfView * MathF.PI / 360f);
+            float h = MathF.Tan(FieldOfView * MathF.PI / 360f);
             float aspect = (float)Screen.width / Screen.height;
             float x = (pos.x / Screen.width * 2f - 1f) * h * aspect;
             float y = (pos.y / Screen.height * 2f - 1f) * h;

@@ -13,7 +13,6 @@ namespace UnityEngine
         public override string name { get => go is null ? base.name : go.name; set { if (go is null) base.name = value; else go.name = value; } }
 
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type type) => go.GetComponent(type);
         public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
     }
@@ -37,6 +36,5 @@ namespace UnityEngine
         public void StopAllCoroutines() => Player.StopCoroutines(this);
         public void Invoke(string methodName, float time) => Player.AddInvoke(this, methodName, time);
         public void CancelInvoke(string methodName) => Player.CancelInvoke(this, methodName);
-        public void CancelInvoke() => Player.CancelInvoke(this, null);
     }
 }

@@ -34,17 +34,6 @@ namespace UnityEngine
             foreach (var c in components) if (c is T t) return t;
             return default;
         }
-        public Component GetComponent(Type type)
-        {
-            foreach (var c in components) if (type.IsInstanceOfType(c)) return c;
-            return null;
-        }
-        public T[] GetComponents<T>()
-        {
-            var r = new List<T>();
-            foreach (var c in components) if (c is T t) r.Add(t);
-            return r.ToArray();
-        }
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {
             foreach (var g in Player.Subtree(this, includeInactive))

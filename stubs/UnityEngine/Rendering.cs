@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine meshes, renderers, materials, shaders and particle systems (not the real engine): data only, nothing draws.
+// Stand-in for Unity's UnityEngine meshes, renderers, materials, shaders, textures and particle systems (not the real engine): data only, nothing draws.
 using System;
 using System.Collections.Generic;
 
@@ -202,7 +202,7 @@ namespace UnityEngine
         }
     }
 
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+    public enum TextureFormat { RGBA32 = 4 }
 
     public class Texture : Object
     {
@@ -214,10 +214,8 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         byte[] px;
-        public TextureFormat format { get; private set; }
-
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
-        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) { Resize(width, height); format = textureFormat; }
+        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) { Resize(width, height); }
 
         void Resize(int w, int h) { width = w; height = h; px = new byte[w * h * 4]; }
 
@@ -236,7 +234,7 @@ namespace UnityEngine
         // Nothing to upload: no GPU here, the pixels are already in place.
         public void Apply() { }
 
-        // Decodes PNG/JPEG; the texture takes the image's size (PNG: RGBA32, JPEG: RGB24).
+        // Decodes PNG/JPEG; the texture takes the image's size.
         public bool LoadImage(byte[] data)
         {
             StbImageSharp.ImageResult img;
@@ -245,7 +243,6 @@ namespace UnityEngine
             Resize(img.Width, img.Height);
             int row = img.Width * 4;
             for (int y = 0; y < img.Height; y++) Array.Copy(img.Data, y * row, px, (img.Height - 1 - y) * row, row);
-            format = img.SourceComp == StbImageSharp.ColorComponents.RedGreenBlue ? TextureFormat.RGB24 : TextureFormat.RGBA32;
             return true;
         }
 

@@ -268,7 +268,7 @@ namespace UnityEngine.StandIn
         }
 
         internal static void CancelInvoke(MonoBehaviour owner, string method) =>
-            invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
+            invokes.RemoveAll(i => i.owner == (object)owner && i.method == method);
 
         // ---- Instantiate ----
         internal static Object Clone(Object original)

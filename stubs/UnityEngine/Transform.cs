@@ -79,7 +79,6 @@ namespace UnityEngine
             return new Vector3(Div(v.x, ls.x), Div(v.y, ls.y), Div(v.z, ls.z));
         }
 
-        public void LookAt(Transform target) => LookAt(target.position);
         public void LookAt(Vector3 worldPosition)
         {
             Vector3 d = worldPosition - position;

@@ -1,4 +1,4 @@
-// Stand-in for xLua's attributes and GenFlag (not the real xLua): metadata only, nothing reads them here.
+// Stand-in for xLua's attributes, GenFlag, LuaTypes and LuaException (not the real xLua): the attributes and GenFlag are metadata only, nothing reads them here.
 using System;
 
 namespace XLua

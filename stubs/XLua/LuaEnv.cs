@@ -29,20 +29,12 @@ namespace XLua
             Global = new LuaTable(state.Ref(KRegistry.Index), this);
         }
 
-        public object[] DoString(string chunk, string chunkName = "chunk", LuaTable env = null)
+        public object[] DoString(string chunk, string chunkName = "chunk")
         {
             int top = Begin();
             if (state.LoadBuffer(System.Text.Encoding.UTF8.GetBytes(chunk), chunkName) != KeraLua.LuaStatus.OK)
             {
                 throw Error(top);
-            }
-            if (env != null)
-            {
-                translator.Push(L, env);
-                if (state.SetUpValue(-2, 1) == null)
-                {
-                    state.Pop(1);
-                }
             }
             return Finish(top, 0);
         }
