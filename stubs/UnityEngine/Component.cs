@@ -1,5 +1,4 @@
 // Stand-in for Unity's Component, Behaviour and MonoBehaviour (not the real engine): component access, enabled state, coroutines, Invoke.
-using System;
 using System.Collections;
 using UnityEngine.StandIn;
 
