@@ -38,6 +38,7 @@ public class AnimData : ScriptableObject
     public List<int> eachAnimCount = new List<int>();
     //int 对应 10 位 maxextent(max=100)
     //3*11=33位 不够用，long 中42位，第一位用作符号位，共43位
+    [SerializeField]
     private bool useLongCompress = false;
     /// <summary>
     /// Flattens every frame into one vertex list in animation order, then packs each vertex with
@@ -186,8 +187,8 @@ public class AnimData : ScriptableObject
     }
     /// <summary>
     /// Rebuilds verties from the packed ints using eachAnimCount and eachFrameVertieCount, then
-    /// drops the packed data. Because useLongCompress is private and not serialized, it must match
-    /// the instance that did the packing.
+    /// drops the packed data. useLongCompress is serialized with the packed data, so a loaded asset
+    /// is read in the layout it was packed with.
     /// </summary>
     public void Decompression()
     {
