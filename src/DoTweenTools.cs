@@ -198,12 +198,13 @@ public class DoTweenTools
 
     public static CustomTweenCurve DOCurve(GameObject go, Vector3 beginPos, Vector3 controlPos1, Vector3 controlPos2, Vector3 endPos, float time, int type, int posType, LuaFunction completeHander = null, object param = null, float delay = 0.0f, int easeType = 1, bool isNotImmediate = false,AnimationCurve curve = null)
     {
-        // Reuses an existing component, so a new call replaces the previous curve settings and
-        // callback.
+        // Reuses an existing component: a curve still running is completed first, with its own
+        // callback, then the new call replaces the previous curve settings and callback.
         CustomTweenCurve curveComponent = go.transform.GetComponent<CustomTweenCurve>();
         if (curveComponent == null) {
             curveComponent = go.AddComponent<CustomTweenCurve> ();
         }
+        curveComponent.stop (true);
         curveComponent.iType = type;
         curveComponent.iPosType = posType;
         curveComponent.pEase = (Ease)easeType;

@@ -255,6 +255,21 @@ public class TweenToolsTests
     }
 
     [Fact]
+    public void DOCurveAgainWhileRunningCompletesTheOldCurveWithItsOwnHandler()
+    {
+        Player.Reset();
+        GameObject go = new GameObject("again");
+        DoTweenTools.DOCurve(go, Vector3.zero, Vector3.zero, Vector3.zero, new Vector3(4, 0, 0), 1, 1, 1, Recorder("c1"), "one");
+        Steps(2);
+        DoTweenTools.DOCurve(go, Vector3.zero, Vector3.zero, Vector3.zero, new Vector3(0, 4, 0), 1, 1, 1, Recorder("c2"), "two");
+        AssertCalls("c1", 1, go, "one");
+        AssertCalls("c2", 0, null, null);
+        Steps(4);
+        Near(new Vector3(0, 4, 0), go.transform.position);
+        AssertCalls("c2", 1, go, "two");
+    }
+
+    [Fact]
     public void NguiLocalMoveWaitsItsDelayReachesToAndCallsBack()
     {
         Player.Reset();
