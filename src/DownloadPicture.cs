@@ -193,9 +193,9 @@ public class DownloadPicture : MonoBehaviour
 			if (string.IsNullOrEmpty (www.error)) {
 				//文件格式
 				//只有在下载的情况下才保存
-				string contentType = www.responseHeaders ["CONTENT-TYPE"];
+				string contentType = www.responseHeaders.ContainsKey ("CONTENT-TYPE") ? www.responseHeaders ["CONTENT-TYPE"] : "";
 				// A header such as "image/gif" splits into ["image","gif"]. Only image types are
-				// saved and shown; a non-image reply gets no callback at all.
+				// saved and shown; a non-image reply, or one with no type, gets no callback at all.
 				string[] contents = contentType.Split ('/');
 				if (contents [0] == "image") { 
 					if(CPrint.isPrint)
@@ -306,9 +306,10 @@ public class DownloadPicture : MonoBehaviour
 	/// 经通信测试，有可能www一直没有返回结果，下面的代码可以触发，返回null
 	/// </summary>
 	void InvokeWaitWwwResult(){
-		// This fires only while www has not returned. It reports null data to the caller and moves
-		// on to the next request, but the hung coroutine is not stopped.
+		// This fires only while www has not returned. It stops the hung coroutine, so a late reply
+		// cannot report this request again, then reports null data and moves on to the next request.
 		if (this.isWaitWwwResult) {
+			StopAllCoroutines ();
 			string log_s = "DownloadPicture 下载 url=" + url_CurDownload+",www一直没有返回结果,callBack="+callBack_CurDownload;
 			if(CPrint.isPrint)
 			{	

@@ -91,12 +91,14 @@ public class MiscTests
         return g.ToArray();
     }
 
-    // ---- a picture server on 127.0.0.1: /p.png /j.jpg /g.gif, /hang never answers, anything else 404 ----
+    // ---- a picture server on 127.0.0.1: /p.png /j.jpg /g.gif, /bare a PNG with no Content-Type, /late a PNG once
+    // Late is set, /hang never answers, anything else 404 ----
     sealed class PicServer : IDisposable
     {
         readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
         readonly List<TcpClient> clients = new List<TcpClient>();
         readonly List<string> requests = new List<string>();
+        public readonly System.Threading.ManualResetEventSlim Late = new System.Threading.ManualResetEventSlim();
 
         public PicServer()
         {
@@ -134,14 +136,16 @@ public class MiscTests
                 string path = head.ToString().Split(' ')[1];
                 lock (requests) requests.Add(path);
                 if (path == "/hang") return;
+                if (path == "/late") Late.Wait();
                 (string status, string type, byte[] body) = path switch
                 {
-                    "/p.png" => ("200 OK", "image/png", Png),
+                    "/p.png" or "/late" => ("200 OK", "image/png", Png),
                     "/j.jpg" => ("200 OK", "image/jpeg", Jpeg),
                     "/g.gif" => ("200 OK", "image/gif", Gif),
+                    "/bare" => ("200 OK", null, Png),
                     _ => ("404 Not Found", "text/plain", Encoding.ASCII.GetBytes("missing")),
                 };
-                s.Write(Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\nContent-Type: " + type + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n"));
+                s.Write(Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\n" + (type == null ? "" : "Content-Type: " + type + "\r\n") + "Content-Length: " + body.Length + "\r\nConnection: close\r\n\r\n"));
                 s.Write(body);
                 c.Close();
             }
@@ -151,6 +155,7 @@ public class MiscTests
         public void Dispose()
         {
             listener.Stop();
+            Late.Set();
             lock (clients) foreach (TcpClient c in clients) c.Close();
         }
     }
@@ -302,6 +307,36 @@ public class MiscTests
         Assert.InRange(got[0].at, 5, 5.6); // game time, as Invoke counts it
         Assert.Equal(Png, got[1].data);
         AssertSize(next, 3, 2);
+    }
+
+    [Fact]
+    public void DownloadPic_ReplyAfterTimeout_IsNotReportedAgainAndTheNextRequestKeepsItsTimeout()
+    {
+        UnityEngine.StandIn.Player.Reset();
+        using var server = new PicServer();
+        string dir = TempDir();
+        var got = new List<string>();
+        Callback2_B_Inside cb = (u, d) => got.Add(u + (d == null ? " null" : " data"));
+        DownloadPicture.DownloadPic(server.Url("/late"), Path.Combine(dir, "l.png"), false, NewTex("late"), cb);
+        DownloadPicture.DownloadPic(server.Url("/hang"), Path.Combine(dir, "h.png"), false, NewTex("hang"), cb);
+        UnityEngine.StandIn.Player.Step(5.1f);
+        server.Late.Set();
+        UnityEngine.StandIn.Player.RunFor(1);
+        UnityEngine.StandIn.Player.Step(5.1f);
+        Assert.Equal(new[] { server.Url("/late") + " null", server.Url("/hang") + " null" }, got);
+    }
+
+    [Fact]
+    public void DownloadPic_ReplyWithoutContentType_IsSkippedAndTheQueueGoesOn()
+    {
+        UnityEngine.StandIn.Player.Reset();
+        using var server = new PicServer();
+        string dir = TempDir();
+        var got = new List<string>();
+        DownloadPicture.DownloadPic(server.Url("/bare"), Path.Combine(dir, "b.png"), false, NewTex("bare"), (u, d) => got.Add(u));
+        DownloadPicture.DownloadPic(server.Url("/p.png"), Path.Combine(dir, "p.png"), false, NewTex("next"), (u, d) => got.Add(u));
+        Assert.True(UnityEngine.StandIn.Player.RunUntil(() => got.Count == 1, 10));
+        Assert.Equal(server.Url("/p.png"), got[0]);
     }
 
     [Fact]
