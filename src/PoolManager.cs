@@ -340,7 +340,7 @@ public class PoolManager : MonoBehaviour
 				if(isCaches){
 					List<GameObject> list = new List<GameObject>();
 					list.Add(go);
-					poolPrefabList.Add(poolName,list);
+					poolPrefabList[poolName] = list;
 				}
 			}else{
 				return null;

@@ -111,6 +111,18 @@ public class PoolManagerTests
     }
 
     [Fact]
+    public void Cache_mode_load_of_an_emptied_list_pool_loads_and_caches_anew()
+    {
+        UnityEngine.StandIn.Player.Reset();
+        Assets2();
+        PoolManager.DestroyAddPool(PoolManager.loadGameOject("Fx/spark", null, Vector3.zero), 2);
+        PoolManager.loadOject("Fx/spark", typeof(GameObject));
+        var c = PoolManager.loadGameOject("Fx/spark", null, Vector3.zero, true);
+        Assert.Equal("spark", c.name);
+        Assert.Same(c, PoolManager.loadGameOject("Fx/spark", null, Vector3.zero, true));
+    }
+
+    [Fact]
     public void Pool_coroutines_return_effects_call_back_and_survive_scene_loads()
     {
         UnityEngine.StandIn.Player.Reset();
