@@ -88,18 +88,18 @@ public class FishCtrl : MonoBehaviour {
 	void Update () {
 		if(startPlay && noAni && noSkin)
 		{
-			// The index is used before advancing; the wrap below keeps the next read in range
-			// after an action change.
+			// The wrap comes before the read, so it also keeps the read in range after another
+			// script changes actIndex to an action with fewer frames.
+			if(frame >= fishAnimData.verties[actIndex].Count)
+			{
+				// Loops the action back to its first frame.
+				frame = 0;
+			}
 			mesh.vertices = fishAnimData.verties[actIndex][frame];
 			frameCount ++;
 			if(frameCount%step == 0)
 			{
 				frame ++;
-			}
-			if(frame >= fishAnimData.verties[actIndex].Count)
-			{
-				// Loops the action back to its first frame.
-				frame = 0;
 			}
 		}
 	}

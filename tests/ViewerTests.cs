@@ -47,6 +47,16 @@ public class ViewerTests
 		return go;
 	}
 
+	// A fish whose FishCtrl plays into the mesh of its "fish/fish" child.
+	static FishCtrl Fish(out MeshFilter filter)
+	{
+		GameObject fish = new GameObject("fish");
+		GameObject body = Child(Child(fish, "fish"), "fish");
+		filter = body.AddComponent<MeshFilter>();
+		body.AddComponent<MeshRenderer>();
+		return fish.AddComponent<FishCtrl>();
+	}
+
 	// far 0 keeps the int layout; far 20 passes 10.23 and switches to the long layout.
 	[Theory]
 	[InlineData(0f)]
@@ -77,11 +87,7 @@ public class ViewerTests
 	public void FishCtrlShowsEachFrameForTwoUpdatesLoopsAndSwitchesAction()
 	{
 		Player.Reset();
-		GameObject fish = new GameObject("fish");
-		GameObject body = Child(Child(fish, "fish"), "fish");
-		MeshFilter filter = body.AddComponent<MeshFilter>();
-		body.AddComponent<MeshRenderer>();
-		FishCtrl ctrl = fish.AddComponent<FishCtrl>();
+		FishCtrl ctrl = Fish(out MeshFilter filter);
 		ctrl.fishAnimData = Packed(2, 3, 0);
 
 		List<double> seen = new List<double>();
@@ -96,6 +102,21 @@ public class ViewerTests
 			seen.Add(Math.Round(filter.mesh.vertices[0].x, 2));
 		}
 		Assert.Equal(new[] { 0, 0, 0.1, 0.1, 0.2, 0.2, 0, 0, 1, 1, 1.1, 1.1 }, seen);
+	}
+
+	[Fact]
+	public void FishCtrlWrapsAFramePastAShorterActionSetFromOutside()
+	{
+		Player.Reset();
+		FishCtrl ctrl = Fish(out MeshFilter filter);
+		ctrl.fishAnimData = new AnimData { verties = Actions(2, 3, 0), uv = new Vector2[4], triangles = new[] { 0, 1, 2, 0, 2, 3 } };
+		ctrl.fishAnimData.verties[1].RemoveRange(1, 2);
+		for (int i = 0; i < 5; i++)
+			Player.Step(1 / 30f);
+		Assert.Equal(2, ctrl.frame);
+		ctrl.actIndex = 1;
+		Player.Step(1 / 30f);
+		Assert.Equal(1f, filter.mesh.vertices[0].x, 3);
 	}
 
 	[Fact]
