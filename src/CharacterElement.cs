@@ -332,7 +332,7 @@ public class CharacterBuilder{
         smr.bones = bones.ToArray();
 		if(combine)
 		{
-			smr.material = combinedMat;
+			smr.materials = new Material[] { combinedMat };
             for (int i = 0; i < combineInstances.Count; ++i)
             {
                 // Restores the cached meshes so later builds remap from the original UVs.
@@ -556,12 +556,12 @@ public class CharacterElementManager
 	}
 
     /// <summary>
-    /// Loads each element and the material at the same index.
+    /// Loads each element not yet cached and the material at the same index.
     /// </summary>
     public void CacheElements( string[] elements , string[] materials ){
 		for(int i=0;i<elements.Length;++i)
 		{
-			LoadCharacterElement(elements[i]);
+			GetCharacterElement(elements[i]);
 			GetMaterial(materials[i]);
 		}
 	}

@@ -167,6 +167,21 @@ public class CharacterAssemblyTests
     }
 
     [Fact]
+    public void Combined_rebuild_after_a_plain_build_keeps_only_the_atlas_material()
+    {
+        UnityEngine.StandIn.Player.Reset();
+        Fresh();
+        Hero(1);
+        var go = Skeleton("hero");
+        var b = new CharacterBuilder(go, null, "hero");
+        b.initAvatarData(0);
+        b.build();
+        b.combine = true;
+        b.build();
+        Assert.Single(go.GetComponent<SkinnedMeshRenderer>().sharedMaterials);
+    }
+
+    [Fact]
     public void Element_manager_loads_once_caches_given_materials_and_clears()
     {
         UnityEngine.StandIn.Player.Reset();
@@ -174,6 +189,7 @@ public class CharacterAssemblyTests
         var mesh = Part("hero_body_000_skin", 0, Mat("hero_body_000", 8, Color.red));
         var mat = Resources.Load("Role/hero_body_000");
         var mgr = CharacterElementManager.instance;
+        mgr.CacheElements(new[] { "hero_body_000_skin" }, new[] { "hero_body_000" });
         mgr.CacheElements(new[] { "hero_body_000_skin" }, new[] { "hero_body_000" });
         var e = mgr.GetCharacterElement("hero_body_000_skin");
         Assert.Same(mesh, e.Mesh);
