@@ -50,6 +50,16 @@ public class NetLobbyTests : IDisposable
     }
 
     [Fact]
+    public void LobbyHttp_IsSendingPassesOverARequestWithoutATask()
+    {
+        Player.Reset();
+        using var server = new HttpEchoServer(0);
+        MessageCenterManager.CreateMsgCenter_LBHttp(NetProbe.Url(server.Port), "");
+        Assert.True(MessageCenterManager.SendMsg_SocketByBytes(MessageCenterManager.netMsgCenterKey_Http_LB, 0x120, new byte[] { 1 }) > 0);
+        Assert.False(MessageCenterManager.IsSending_Http_LB());
+    }
+
+    [Fact]
     public void LobbyHttp_TheLobbyResultCallbackInterceptsReplies()
     {
         Player.Reset();

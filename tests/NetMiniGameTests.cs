@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
+using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using GameServer;
@@ -13,6 +14,7 @@ using PokerCommon.Net;
 using PokerCommon.Net.Defaultimpl;
 using PokerCommon.Net.Interface;
 using PokerCommon.Net.MiniGameimpl;
+using PokerCommon.Net.Proxy;
 using PokerUtil;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -174,6 +176,16 @@ public class NetMiniGameTests : IDisposable
     }
 
     [Fact]
+    public void HttpCenter_ChangeConnectKeepsOnlyTheNewHost()
+    {
+        Player.Reset();
+        MiniGame_MessageCenterManager.CreateMsgCenter_Http(Key, "http://192.168.0.1/", "");
+        var http = (MiniGame_HttpDispatcher)MiniGame_MessageCenterManager.GetMessageCenter(Key).dispatcher_SendMsg;
+        http.ChangeConnect("http://192.168.0.2/", "");
+        Assert.Equal(new[] { "192.168.0.2" }, http.m_lisDplusIPS);
+    }
+
+    [Fact]
     public void HttpCenter_ItsOwnManagersResultCallbackInterceptsReplies()
     {
         Player.Reset();
@@ -241,6 +253,62 @@ public class NetMiniGameTests : IDisposable
     }
 
     [Fact]
+    public void SocketCenter_ConnectAfterThePeerDroppedLinksAgain()
+    {
+        Player.Reset();
+        var first = new TcpEchoServer(0);
+        using var second = new TcpEchoServer(0);
+        var p = new NetProbe(Key);
+        MiniGame_MessageCenterManager.CreateMsgCenter_Socket(Key, "127.0.0.1", first.Port, "", 0, false);
+        first.Dispose();
+        Assert.True(NetProbe.Run(() => p.Has("socketClose")));
+        IDispatcher d = MiniGame_MessageCenterManager.GetMessageCenter(Key).dispatcher_SendMsg;
+        d.Connect("127.0.0.1", (uint)second.Port, null);
+        Assert.True(d.IsConnect() && MiniGame_MessageCenterManager.SendMsg_SocketByBytes(Key, 0x71, new byte[1]) > 0);
+    }
+
+    [Fact]
+    public void SocketCenter_ConnectAfterCloseLinksAgain()
+    {
+        Player.Reset();
+        using var server = new TcpEchoServer(0);
+        MiniGame_MessageCenterManager.CreateMsgCenter_Socket(Key, "127.0.0.1", server.Port, "", 0, false);
+        IDispatcher d = MiniGame_MessageCenterManager.GetMessageCenter(Key).dispatcher_SendMsg;
+        d.Close();
+        d.Connect("127.0.0.1", (uint)server.Port, null);
+        Assert.True(d.IsConnect() && MiniGame_MessageCenterManager.SendMsg_SocketByBytes(Key, 0x72, new byte[1]) > 0);
+    }
+
+    [Fact]
+    public void SocketCenter_ChangeConnectQueuesNoLinkSuccessBeforeItLinks()
+    {
+        Player.Reset();
+        var p = new NetProbe(Key);
+        MiniGame_MessageCenterManager.CreateMsgCenter_Socket(Key, "127.0.0.1", NetProbe.DeadPort(), "", 0, false);
+        var d = (MiniGame_SocketDispatcher)MiniGame_MessageCenterManager.GetMessageCenter(Key).dispatcher_SendMsg;
+        d.ChangeConnect("127.0.0.1", (uint)NetProbe.DeadPort(), "", 0);
+        Assert.True(NetProbe.Run(() => p.status.Count(s => s.type == "socketNotLink") == 2));
+        Assert.Contains(p.status, s => s.type == "socketNormal");
+        Assert.DoesNotContain(p.status, s => s.type == "socketLinkSuccess");
+    }
+
+    [Fact]
+    public void SocketCenter_ChangeConnectKeepsTheNewLinkWhenTheOldReceiveEndsLate()
+    {
+        Player.Reset();
+        using var server = new TcpEchoServer(0);
+        var p = new NetProbe(Key);
+        MiniGame_MessageCenterManager.CreateMsgCenter_Socket(Key, "127.0.0.1", server.Port, "", 0, false);
+        var d = (MiniGame_SocketDispatcher)MiniGame_MessageCenterManager.GetMessageCenter(Key).dispatcher_SendMsg;
+        d.LockMsg(); // holds the old socket's receive completion until the new link is up
+        d.ChangeConnect("127.0.0.1", (uint)server.Port, "", 0);
+        d.UnlockMsg();
+        Thread.Sleep(100);
+        MiniGame_MessageCenterManager.SendMsg_SocketByBytes(Key, 0x73, new byte[] { 1 });
+        Assert.True(NetProbe.Run(() => p.msgs.Count == 1));
+    }
+
+    [Fact]
     public void SocketCenter_DeadDirectAddressFallsBackToTheConnectProxy()
     {
         Player.Reset();
@@ -257,6 +325,59 @@ public class NetMiniGameTests : IDisposable
         Assert.True(NetProbe.Run(() => p.msgs.Count == 1));
         Assert.Equal(0x70, p.msgs[0].type);
         Assert.Equal(new byte[] { 4, 2 }, p.msgs[0].data);
+    }
+
+    [Fact]
+    public void SocketCenter_EveryProxyFailingGivesNotLink()
+    {
+        Player.Reset();
+        var p = new NetProbe(Key);
+        int dead = NetProbe.DeadPort();
+        MiniGame_MessageCenterManager.CreateMsgCenter_Socket(Key, "127.0.0.1", dead, "127.0.0.1", dead, false);
+        IDispatcher d = MiniGame_MessageCenterManager.GetMessageCenter(Key).dispatcher_SendMsg;
+        d.SetProxyServerInfo(new List<string> { "127.0.0.1" }, new List<int> { NetProbe.DeadPort() }, "127.0.0.1", dead);
+        d.Connect("127.0.0.1", (uint)dead, null);
+        Assert.True(NetProbe.Run(() => p.status.Any(s => s.type == "socketNotLink" && ((string)s.content).Contains("Proxy=True"))));
+    }
+
+    [Fact]
+    public void SocketCenter_AProxyRefusingTheTunnelMovesOnToTheNextProxy()
+    {
+        Player.Reset();
+        using var server = new TcpEchoServer(0);
+        using var proxy = new ConnectProxyServer(0);
+        var refuse = new TcpListener(IPAddress.Loopback, 0);
+        refuse.Start();
+        Task.Run(async () => { using var c = await refuse.AcceptTcpClientAsync(); await c.GetStream().WriteAsync(Encoding.ASCII.GetBytes("HTTP/1.0 403 Forbidden\r\n\r\n")); });
+        var p = new NetProbe(Key);
+        int dead = NetProbe.DeadPort();
+        MiniGame_MessageCenterManager.CreateMsgCenter_Socket(Key, "127.0.0.1", dead, "127.0.0.1", server.Port, false);
+        IDispatcher d = MiniGame_MessageCenterManager.GetMessageCenter(Key).dispatcher_SendMsg;
+        d.SetProxyServerInfo(new List<string> { "127.0.0.1", "127.0.0.1" }, new List<int> { ((IPEndPoint)refuse.LocalEndpoint).Port, proxy.Port }, "127.0.0.1", server.Port);
+        d.Connect("127.0.0.1", (uint)dead, null);
+        Assert.True(NetProbe.Run(() => p.status.Any(s => s.type == "socketLinkSuccess" && ((string)s.content).Contains("JudgeProxyReceive"))));
+        refuse.Stop();
+    }
+
+    [Fact]
+    public void SocketCenter_ChangeConnectFallsBackThroughTheProxyToTheNewAddress()
+    {
+        Player.Reset();
+        using var old = new TcpEchoServer(0);
+        using var proxy = new ConnectProxyServer(0);
+        var p = new NetProbe(Key);
+        MiniGame_MessageCenterManager.CreateMsgCenter_Socket(Key, "127.0.0.1", old.Port, "", 0, false);
+        var d = (MiniGame_SocketDispatcher)MiniGame_MessageCenterManager.GetMessageCenter(Key).dispatcher_SendMsg;
+        d.SetProxyServerInfo(new List<string> { "127.0.0.1" }, new List<int> { proxy.Port }, "", 0);
+        // The new address is dead for the proxy too, while the old server is still up.
+        d.ChangeConnect("127.0.0.1", (uint)NetProbe.DeadPort(), "", 0);
+        Assert.True(NetProbe.Run(() => p.Has("socketNotLink")));
+    }
+
+    [Fact]
+    public void HttpProxy_AnHttp11OkAnswerOpensTheTunnel()
+    {
+        Assert.Equal(1, new HttpProxy().JudgeConnectInfoSuccess(Encoding.ASCII.GetBytes("HTTP/1.1 200 Connection established\r\n\r\n")));
     }
 
     [Fact]
@@ -288,12 +409,14 @@ public class NetMiniGameTests : IDisposable
     }
 
     [Fact]
-    public void Ipv6Lookup_GivesThePlatformAddressOrTheOriginalOnFailure()
+    public void Ipv6Lookup_GivesThePlatformAddressAndItsFamilyOrTheOriginalOnFailure()
     {
         Player.Reset();
         IPv6Support.getIPType("localhost", "80", out string ip, out AddressFamily family);
         Assert.True(IPAddress.IsLoopback(IPAddress.Parse(ip)));
-        Assert.Equal(AddressFamily.InterNetwork, family);
+        Assert.Equal(IPAddress.Parse(ip).AddressFamily, family);
+        IPv6Support.getIPType("::1", "80", out ip, out family);
+        Assert.Equal(AddressFamily.InterNetworkV6, family);
         IPv6Support.getIPType("nohost.invalid", "80", out ip, out family);
         Assert.Equal("nohost.invalid", ip);
     }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using NorraRel.Utilities.Managers;
+using System.Net;
 using System.Net.Sockets;
 using System;
 
@@ -21,8 +22,8 @@ namespace NorraRel.Utilities{
 
             try
             {
-                // Only the address is replaced; mIPType always stays InterNetwork in this method.
                 newServerIp = PlatformAPI.getIPv6(serverIp, serverPorts);
+                mIPType = IPAddress.Parse(newServerIp).AddressFamily;
             }
             catch (Exception e)
             {

@@ -320,6 +320,7 @@ namespace PokerCommon.Net
 	
             m_strURL = strUrl;
             m_strBakURL = strBakUrl;
+            m_lisDplusIPS.Clear();
 
             GetHttpDnsIp("HttpDispatcher Connect");
 
@@ -716,7 +717,7 @@ namespace PokerCommon.Net
             for (int i = m_readyHttpReq.Count - 1; i >= 0; i--)
             {
                 request = m_readyHttpReq[i];
-                if (request.resultObj_Http.needWaitResult)
+                if (request.resultObj_Http != null && request.resultObj_Http.needWaitResult)
                 {
                     return true;
                 }

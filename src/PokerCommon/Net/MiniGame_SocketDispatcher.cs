@@ -57,6 +57,12 @@ namespace PokerCommon.Net
         /// </summary>
         private Socket m_socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 
+        /// <summary>
+        /// The receive buffer of the current connection; a completion carrying another buffer
+        /// belongs to a socket that has since been replaced.
+        /// </summary>
+        private byte[] m_receiveBuf = null;
+
         private bool m_isLock = false;
 
         private AutoResetEvent m_ev = new AutoResetEvent(false);
@@ -177,7 +183,7 @@ namespace PokerCommon.Net
                 {
                     // One 4096-byte buffer is reused for every receive of this connection and
                     // passed as the async state.
-                    byte[] buf = new byte[4096];
+                    byte[] buf = m_receiveBuf = new byte[4096];
                     m_socket.BeginReceive(buf, 0, buf.Length, 0, ReceiveCallBack, buf);
                     // m_bConnect means the TCP link to the proxy is up in proxy mode, before the
                     // CONNECT handshake has finished.
@@ -244,8 +250,8 @@ namespace PokerCommon.Net
             }
 
             int isConnect = 0;
-            // In proxy mode, failing on the last proxy just returns: no status event is queued,
-            // and m_bConnect keeps its last value.
+            // In proxy mode, failing on the last proxy uses up the tries, so the failure is queued
+            // below.
             if (m_bProxy)
             {
                 if (index_CurUsedProxpIp < ipArr_Proxp.Count - 1)
@@ -255,7 +261,7 @@ namespace PokerCommon.Net
                 }
                 else
                 {
-                    return;
+                    curCount_TryConnect = maxCount_TryConnect;
                 }
             }
             else
@@ -457,6 +463,9 @@ namespace PokerCommon.Net
             }
            //清空数据包的数据
            m_data=(IDataPack)Activator.CreateInstance(m_data.GetType());
+            // Set before SetProxyServerInfo, which takes an empty intranet target from them.
+            m_strIp = strHost;
+            m_iPort = iPort;
             SetProxyServerInfo(ipArr_Proxp,portArr_Proxy,strIntranetHost, (int)iIntranetPort);
             // Direct mode is forced first, so the proxy list is only a fallback for this new
             // target.
@@ -498,6 +507,7 @@ namespace PokerCommon.Net
                     Debug.LogWarning(TAG + "Close()");
                 }
                 m_bAlreadyClose = true;
+                m_bConnect = false;
                 m_socket.Close();
             }
             catch (Exception e)
@@ -520,6 +530,7 @@ namespace PokerCommon.Net
                 m_ev.WaitOne();
             }
             byte[] buf = (byte[])ar.AsyncState;
+            if (buf != m_receiveBuf) { return; }
             try
             {
                 int len = m_socket.EndReceive(ar);
@@ -606,13 +617,13 @@ namespace PokerCommon.Net
                 }
                 else if (ok == PROXY_RESULT_FAIL)
                 {
-                    string curIp = m_strIp;
                     string tip = TAG + "5 Proxy connect fail," + ipArr_Proxp[index_CurUsedProxpIp] + ":" + portArr_Proxy[index_CurUsedProxpIp] + ",intranetIp=" + m_proxyAimIp + ":" + m_iProxyAimPort;
-                    // A rejected handshake queues "socketNotLink" but leaves the socket open and
-                    // does not move to the next proxy.
-                    SocketDetailInfo detail = new SocketDetailInfo(0, curIp, (int)m_iPort, "netErrorCode=5", tip);
-                    SocketStatusInfo info = new SocketStatusInfo("socketNotLink", detail);
-                    m_queSocketExp.Enqueue(info);
+                    // A rejected handshake fails like a refused connect: the socket is closed and
+                    // the next proxy is tried, or "socketNotLink" is queued after the last one.
+                    CTools.writeLog(CGameSet.resFullPath, GameLog.GetLogFileName("Net_"), tip, true);
+                    m_bConnect = false;
+                    m_socket.Close();
+                    HandleConnectError(1);
                     return true;
                 }
             }
@@ -631,6 +642,7 @@ namespace PokerCommon.Net
                 m_queSocketExp.Enqueue(info);
                 m_socket.Close();
                 m_bAlreadyClose = true;
+                m_bConnect = false;
             }
 
         }
@@ -669,8 +681,8 @@ namespace PokerCommon.Net
             }
             if (string.IsNullOrEmpty(aimIp))
             {
-                // With no target given, the proxy target is the current direct address, so Connect
-                // must have set m_strIp first.
+                // With no target given, the proxy target is the current direct address, so m_strIp
+                // must already hold it.
                 m_proxyAimIp = m_strIp;
                 m_iProxyAimPort = m_iPort;
             }
@@ -715,9 +727,9 @@ namespace PokerCommon.Net
                 log = TAG + "SetProxy() m_bProxy=" + m_bProxy + " " + curPort + ":" + m_iPort;
             }
             SocketDetailInfo detail = new SocketDetailInfo(0, curPort, iCurPort, string.Empty, log);
-            // A status event is queued on every mode switch; its name is "socketLinkSuccess" even
-            // though nothing has connected yet.
-            SocketStatusInfo info = new SocketStatusInfo("socketLinkSuccess", detail);
+            // A status event named after the mode ("socketProxy" or "socketNormal") is queued on
+            // every mode switch, before anything has connected.
+            SocketStatusInfo info = new SocketStatusInfo(curIp, detail);
             m_queSocketExp.Enqueue(info);
 
         }

@@ -72,7 +72,7 @@ namespace PokerCommon.Net.Proxy
                 return RESULT_CONNECTED;
             }
             //http connect成功后返回的字符串
-            if (connectResult.Contains("HTTP/1.0 200 Connection established"))
+            if (connectResult.StartsWith("HTTP/1.0 200") || connectResult.StartsWith("HTTP/1.1 200"))
             {
                 m_bSuccess = true;
                 return RESULT_SUCCESS;
