@@ -109,10 +109,10 @@ public class ViewerTests
 	{
 		Player.Reset();
 		FishCtrl ctrl = Fish(out MeshFilter filter);
-		ctrl.fishAnimData = new AnimData { verties = Actions(2, 3, 0), uv = new Vector2[4], triangles = new[] { 0, 1, 2, 0, 2, 3 } };
-		ctrl.fishAnimData.verties[1].RemoveRange(1, 2);
+		ctrl.fishAnimData = Packed(2, 3, 0);
 		for (int i = 0; i < 5; i++)
 			Player.Step(1 / 30f);
+		ctrl.fishAnimData.verties[1].RemoveRange(1, 2);
 		Assert.Equal(2, ctrl.frame);
 		ctrl.actIndex = 1;
 		Player.Step(1 / 30f);
